@@ -81,9 +81,10 @@ public class player_collistion_level02 : MonoBehaviour {
 			resume = false;
 		}
 		
-		// Unlike level one, Escape does not reset the time scale before loading scene 1.
+		// Like level one, Escape resets the time scale before loading scene 1.
 		if (Input.GetKeyDown(KeyCode.Escape)) 
 		{
+			Time.timeScale=1;
 			Application.LoadLevel (1);   
 		}
 		

@@ -76,9 +76,10 @@ public class player_collistion_level03 : MonoBehaviour
 		}
 		
 		
-		// Escape loads scene 1 without resetting the time scale.
+		// Like level one, Escape resets the time scale before loading scene 1.
 		if (Input.GetKeyDown(KeyCode.Escape)) 
 		{
+			Time.timeScale=1;
 			Application.LoadLevel (1);   
 		}
 		

@@ -133,6 +133,6 @@ public class JobTests
 	[InlineData("player_collistion_level03")]
 	public void EscapeLoadsTheMenuWithTimeRunning(string level)
 	{
-		Assert.Equal(1, Load(level, "escape"));
+		Assert.Equal(1, Load(level, pause, "escape"));
 	}
 }
